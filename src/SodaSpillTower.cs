@@ -7,7 +7,7 @@ using UnityEngine.AI;
 /// Slows attacking units while they are inside its trigger. When destructable, it loses health for
 /// each unit inside and ends the game when it falls.
 /// </summary>
-public class SodaSpillTower : DefendingUnit
+public class SodaSpillTower : AreaEffectTower
 {
     public float speedModifier;
     public float health;
