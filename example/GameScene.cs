@@ -59,7 +59,7 @@ public static class GameScene
         spawnUI.spawnPoint = grid.startZones[0];
         spawnUI.progressBar = Make("Progress bar", Vector3.zero, spawnUI.transform).AddComponent<Image>();
         spawnUI.soldier = MakeAttacker("Soldier", 100, 20);
-        spawnUI.dino = MakeAttacker("Dino", 300, 30);
+        spawnUI.dino = MakeAttacker("Dino", 300, 40);
         spawnUI.car = MakeAttacker("Car", 150, 25);
     }
 

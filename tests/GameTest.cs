@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,14 +31,50 @@ public abstract class GameTest
         return wall;
     }
 
-    /// <summary>A wall let go over cell [5, 5], then a tower let go above it.</summary>
-    protected static DefendingUnit PlaceTowerOnWall()
+    protected static T PlaceTower<T>(Vector3 at) where T : DefendingUnit
     {
-        PlaceWall(new Vector3(5.3f, 1, 5.6f));
-        DefendingUnit tower = Program.Take(GameScene.rightHand, GameScene.towerSpawner).GetComponent<DefendingUnit>();
-        Program.Carry(GameScene.rightHand, new Vector3(5.4f, 2, 5.4f));
+        T tower = Program.Take(GameScene.rightHand, GameScene.towerSpawner).GetComponent<T>();
+        Program.Carry(GameScene.rightHand, at);
         Program.Release(GameScene.rightHand);
         return tower;
+    }
+
+    /// <summary>A wall let go over cell [5, 5], then the tower spawner's tower let go above it.</summary>
+    protected static T PlaceTowerOnWall<T>() where T : DefendingUnit
+    {
+        PlaceWall(new Vector3(5.3f, 1, 5.6f));
+        return PlaceTower<T>(new Vector3(5.4f, 2, 5.4f));
+    }
+
+    protected static DefendingUnit PlaceTowerOnWall()
+    {
+        return PlaceTowerOnWall<DefendingUnit>();
+    }
+
+    /// <summary>Makes the tower spawner hand out soda spills: ground-placed, halving speed.</summary>
+    protected static SodaSpillTower UseSodaSpills()
+    {
+        SodaSpillTower spill = GameScene.MakeTowerPrefab<SodaSpillTower>("Soda spill");
+        spill.placedOnGround = true;
+        spill.speedModifier = 0.5f;
+        spill.packageModel = GameScene.Make("Package", Vector3.zero, spill.transform);
+        spill.chewedModel = GameScene.Make("Chewed", Vector3.zero, spill.transform);
+        spill.chewedModel.SetActive(false);
+        GameScene.towerSpawner.prefab = spill.gameObject;
+        return spill;
+    }
+
+    /// <summary>Reads a private field, as the editor's inspector shows it.</summary>
+    protected static T Get<T>(object target, string field)
+    {
+        for (System.Type t = target.GetType(); ; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (f != null)
+            {
+                return (T)f.GetValue(target);
+            }
+        }
     }
 
     protected static AttackingUnit MakeSoldier()
