@@ -60,20 +60,20 @@ public class SpawnUIManager : MonoBehaviour
                     break;
                 case 1:
                     deploymentCost = (int) dino.GetComponent<AttackingUnit>().deploymentCost;
-                    if (attackerManager.canAfford(30))
+                    if (attackerManager.canAfford(deploymentCost))
                     {
                         // only do cooldown and spawn if you can afford it
-                        attackerManager.spendMoney(30);
+                        attackerManager.spendMoney(deploymentCost);
                         Instantiate(dino, spawnPoint.position, spawnPoint.rotation, grid);
                         cooldownTimer = 0;
                     }
                     break;
                 case 2:
                     deploymentCost = (int) car.GetComponent<AttackingUnit>().deploymentCost;
-                    if (attackerManager.canAfford(20))
+                    if (attackerManager.canAfford(deploymentCost))
                     {
                         // only do cooldown and spawn if you can afford it
-                        attackerManager.spendMoney(20);
+                        attackerManager.spendMoney(deploymentCost);
                         Instantiate(car, spawnPoint.position, spawnPoint.rotation, grid);
                         cooldownTimer = 0;
                     }
