@@ -49,7 +49,7 @@ public static class Program
             if (soldier != null && soldier.health != health)
             {
                 health = soldier.health;
-                Console.WriteLine("Tower hits at " + Time.time.ToString("F2") + " s: soldier health " + health);
+                Console.WriteLine("Tower hits at " + Time.time.ToString("F2") + " s: soldier health " + health + ", timer " + GameScene.health.time2D.text);
             }
         }
         Console.WriteLine("Soldier destroyed at " + Time.time.ToString("F2") + " s; timer shows " + GameScene.health.time2D.text + " of " + GameScene.health.gameTime);

@@ -11,7 +11,6 @@ namespace UnityEngine
 
         public Material(Material source)
         {
-            name = source.name;
             color = source.color;
         }
     }
