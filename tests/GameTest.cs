@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -64,17 +63,9 @@ public abstract class GameTest
         return spill;
     }
 
-    /// <summary>Reads a private field, as the editor's inspector shows it.</summary>
-    protected static T Get<T>(object target, string field)
+    protected static GridManager.GridState[,] Cells()
     {
-        for (System.Type t = target.GetType(); ; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f != null)
-            {
-                return (T)f.GetValue(target);
-            }
-        }
+        return Inspector.Get<GridManager.GridState[,]>(GameScene.grid, "gridStates");
     }
 
     protected static AttackingUnit MakeSoldier()

@@ -8,7 +8,7 @@ public class PlacementTests : GameTest
     {
         DefendingUnit tower = PlaceTowerOnWall();
         Assert.Equal("(5.50, 1.50, 5.50)", tower.transform.localPosition.ToString());
-        Assert.Equal(GridManager.GridState.UnitOccupied, Get<GridManager.GridState[,]>(GameScene.grid, "gridStates")[5, 5]);
+        Assert.Equal(GridManager.GridState.UnitOccupied, Cells()[5, 5]);
         Assert.Equal(300 - 50 - tower.unitCost, GameScene.defender.money);
 
         DefendingUnit second = PlaceTower<DefendingUnit>(new Vector3(5.6f, 1.8f, 5.3f));
@@ -37,7 +37,7 @@ public class PlacementTests : GameTest
         Program.Carry(GameScene.rightHand, new Vector3(7.5f, 0.5f, 5.5f));
         Program.Release(GameScene.rightHand);
         Assert.Equal("(7.50, 0.50, 5.50)", spill.transform.localPosition.ToString());
-        Assert.Equal(GridManager.GridState.Trap, Get<GridManager.GridState[,]>(GameScene.grid, "gridStates")[7, 5]);
+        Assert.Equal(GridManager.GridState.Trap, Cells()[7, 5]);
         Assert.Equal(300 - prefab.unitCost, GameScene.defender.money);
 
         Assert.True(PlaceWall(new Vector3(7.5f, 1, 5.5f)) == null);

@@ -9,12 +9,12 @@ public class WallTests : GameTest
         Wall wall = Program.Take(GameScene.rightHand, GameScene.wallSpawner).GetComponent<Wall>();
         Program.Carry(GameScene.rightHand, new Vector3(3.7f, 0.4f, 5.2f));
         Frame();
-        GameObject ghost = Get<GameObject>(wall, "ghost");
+        GameObject ghost = Inspector.Get<GameObject>(wall, "ghost");
         Assert.True(ghost.activeSelf);
         Assert.Equal("(3.50, 0.50, 5.50)", ghost.transform.localPosition.ToString());
         Program.Release(GameScene.rightHand);
         Assert.Equal("(3.50, 0.50, 5.50)", wall.transform.localPosition.ToString());
-        Assert.Equal(GridManager.GridState.Occupied, Get<GridManager.GridState[,]>(GameScene.grid, "gridStates")[3, 5]);
+        Assert.Equal(GridManager.GridState.Occupied, Cells()[3, 5]);
         Assert.Equal(250, GameScene.defender.money);
         Assert.True(GameScene.grid.successSound.isPlaying);
         Assert.False(GameScene.grid.failSound.isPlaying);
@@ -22,7 +22,7 @@ public class WallTests : GameTest
         Wall second = Program.Take(GameScene.rightHand, GameScene.wallSpawner).GetComponent<Wall>();
         Program.Carry(GameScene.rightHand, new Vector3(3.2f, 1, 5.8f));
         Frame();
-        Assert.False(Get<GameObject>(second, "ghost").activeSelf);
+        Assert.False(Inspector.Get<GameObject>(second, "ghost").activeSelf);
         Program.Release(GameScene.rightHand);
         Assert.True(second == null);
         Assert.True(wall != null);
@@ -37,7 +37,7 @@ public class WallTests : GameTest
         Wall wall = PlaceWall(new Vector3(3.5f, 1, 5.5f));
         Assert.True(wall == null);
         Assert.Equal(40, GameScene.defender.money);
-        Assert.Equal(GridManager.GridState.Empty, Get<GridManager.GridState[,]>(GameScene.grid, "gridStates")[3, 5]);
+        Assert.Equal(GridManager.GridState.Empty, Cells()[3, 5]);
     }
 
     [Fact]
@@ -53,7 +53,7 @@ public class WallTests : GameTest
 
         Assert.Equal("(7.50, 0.50, 6.00)", wall.transform.localPosition.ToString());
         Assert.Equal(0, Vector3.Angle(Vector3.right, wall.transform.forward), 3);
-        GridManager.GridState[,] cells = Get<GridManager.GridState[,]>(GameScene.grid, "gridStates");
+        GridManager.GridState[,] cells = Cells();
         Assert.Equal(GridManager.GridState.Occupied, cells[7, 5]);
         Assert.Equal(GridManager.GridState.Occupied, cells[7, 6]);
         Assert.Equal(GridManager.GridState.Empty, cells[7, 4]);

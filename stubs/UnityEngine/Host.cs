@@ -35,7 +35,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             MonoBehaviour[] live = behaviours.Where(Runs).ToArray();
-            foreach (MonoBehaviour b in live.Where(b => !b.started))
+            foreach (MonoBehaviour b in live.Where(b => !b.started && Runs(b)))
             {
                 b.started = true;
                 Send(b, "Start", null);
