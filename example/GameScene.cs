@@ -79,11 +79,18 @@ public static class GameScene
     /// <summary>A 1x1 wall as its prefab holds it: grabbable, with a collider, a rigidbody and a ghost.</summary>
     public static GameObject MakeWallPrefab()
     {
-        GameObject prefab = Host.Asset(new GameObject("Wall"));
+        GameObject prefab = MakeGrabbablePrefab("Wall");
+        prefab.AddComponent<Wall>().ghostPrefab = MakeGhost();
+        return prefab;
+    }
+
+    /// <summary>A prefab that the hand can take: tagged grabbable, with a collider and a rigidbody.</summary>
+    static GameObject MakeGrabbablePrefab(string name)
+    {
+        GameObject prefab = Host.Asset(new GameObject(name));
         prefab.tag = "grabbable";
         prefab.AddComponent<BoxCollider>();
         prefab.AddComponent<Rigidbody>();
-        prefab.AddComponent<Wall>().ghostPrefab = MakeGhost();
         return prefab;
     }
 
@@ -93,10 +100,7 @@ public static class GameScene
     /// </summary>
     public static T MakeTowerPrefab<T>(string name) where T : DefendingUnit
     {
-        GameObject prefab = Host.Asset(new GameObject(name));
-        prefab.tag = "grabbable";
-        prefab.AddComponent<BoxCollider>();
-        prefab.AddComponent<Rigidbody>();
+        GameObject prefab = MakeGrabbablePrefab(name);
         T tower = prefab.AddComponent<T>();
         tower.ghostPrefab = MakeGhost();
         tower.unitCost = 100;
