@@ -187,12 +187,15 @@ public class GridManager : MonoBehaviour
         {
             Vector3 p1 = ghost.transform.localPosition + ghost.transform.right * .5f;
             Vector3 p2 = ghost.transform.localPosition - ghost.transform.right * .5f;
-            // Both cells are checked again, but the wall is still placed and true returned even if
-            // either cell is not Empty.
+            // Both cells are checked again; if either is not Empty the wall is not placed.
             if (gridStates[(int)p1.x, (int)p1.z] == GridState.Empty && gridStates[(int)p2.x, (int)p2.z] == GridState.Empty)
             {
                 gridStates[(int)p1.x, (int)p1.z] = GridState.Occupied;
                 gridStates[(int)p2.x, (int)p2.z] = GridState.Occupied;
+            }
+            else
+            {
+                return false;
             }
             wall.transform.localPosition = ghost.transform.localPosition;
             wall.transform.rotation = ghost.transform.rotation;
