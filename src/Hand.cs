@@ -91,8 +91,6 @@ public class Hand : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        unityutilities.CopyTransform ct = other.GetComponent<unityutilities.CopyTransform>();
-
         lastTouched = other.transform;
         
         if (other.CompareTag("spawner"))
